@@ -21,7 +21,7 @@ namespace UpdaterUtils
         {
             try
             {
-                string fileNameDownload = AppDomain.CurrentDomain.BaseDirectory + Utils.Config.efin_stock_pickup_zip_name;
+                string fileNameDownload = AppDomain.CurrentDomain.BaseDirectory + Utils.Config.tordano_stock_pickup_zip_name;
 
                 if(File.Exists(fileNameDownload)==true)
                     File.Delete(fileNameDownload);
@@ -34,13 +34,13 @@ namespace UpdaterUtils
 
                 WebClient webClient = new WebClient();
                 webClient.DownloadFileCompleted += (x, y) => {
-                    DownloadClientCompleted(frm, Utils.Config.efin_stock_pickup_zip_name, version, appArgs, y, Utils.Config.efin_stock_pickup_url, compat);
+                    DownloadClientCompleted(frm, Utils.Config.tordano_stock_pickup_zip_name, version, appArgs, y, Utils.Config.tordano_stock_pickup_url, compat);
                 };
                 webClient.DownloadProgressChanged += (x, y) =>
                 {
                     DownloadProgress(frm, y, pgb, lblPercent, lblVersion, version);
                 };
-                webClient.DownloadFileAsync(new Uri(Utils.Config.efin_stock_pickup_url), fileNameDownload);
+                webClient.DownloadFileAsync(new Uri(Utils.Config.tordano_stock_pickup_url), fileNameDownload);
             }
             catch (Exception ex)
             {
@@ -80,10 +80,10 @@ namespace UpdaterUtils
 
                             DeleteOldAppVersions();
 
-                            string[] fileList = (AppDomain.CurrentDomain.BaseDirectory + "application\\" + version.Replace(".", "_") + "\\" + Utils.Config.efin_stock_pickup_exe_name).Split('/');
+                            string[] fileList = (AppDomain.CurrentDomain.BaseDirectory + "application\\" + version.Replace(".", "_") + "\\" + Utils.Config.tordano_stock_pickup_exe_name).Split('/');
                             fileNameDownload = Path.Combine(fileList);
 
-                            fileNameDownload = AppDomain.CurrentDomain.BaseDirectory + "application\\" + version.Replace(".", "_") + "\\" + Utils.Config.efin_stock_pickup_exe_name;
+                            fileNameDownload = AppDomain.CurrentDomain.BaseDirectory + "application\\" + version.Replace(".", "_") + "\\" + Utils.Config.tordano_stock_pickup_exe_name;
                             if (File.Exists(fileNameDownload) == true)
                                 Utils.OpenApp(fileList, appArgs, frm, false, compat);
                         }

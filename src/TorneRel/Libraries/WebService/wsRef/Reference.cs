@@ -11,6 +11,11 @@ namespace TorneRel.Libraries.WebService.wsRef {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1586.0")]
+    public delegate void GetThemeBinaryFileCompletedEventHandler(object sender, GetThemeBinaryFileCompletedEventArgs e);
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1586.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetThemeBinaryFileCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -30,6 +35,11 @@ namespace TorneRel.Libraries.WebService.wsRef {
             }
         }
     }
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1586.0")]
+    public delegate void GetPictureThemeBinaryFileCompletedEventHandler(object sender, GetPictureThemeBinaryFileCompletedEventArgs e);
     
     
     /// <remarks/>
@@ -57,6 +67,11 @@ namespace TorneRel.Libraries.WebService.wsRef {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1586.0")]
+    public delegate void GetPictureBinaryFileCompletedEventHandler(object sender, GetPictureBinaryFileCompletedEventArgs e);
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1586.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class GetPictureBinaryFileCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -76,6 +91,11 @@ namespace TorneRel.Libraries.WebService.wsRef {
             }
         }
     }
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1586.0")]
+    public delegate void GetTemplateBinaryFileCompletedEventHandler(object sender, GetTemplateBinaryFileCompletedEventArgs e);
     
     
     /// <remarks/>
@@ -103,6 +123,11 @@ namespace TorneRel.Libraries.WebService.wsRef {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1586.0")]
+    public delegate void Html5ReturnValueCompletedEventHandler(object sender, Html5ReturnValueCompletedEventArgs e);
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1586.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class Html5ReturnValueCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
@@ -122,6 +147,11 @@ namespace TorneRel.Libraries.WebService.wsRef {
             }
         }
     }
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1586.0")]
+    public delegate void ReturnValueCompletedEventHandler(object sender, ReturnValueCompletedEventArgs e);
     
     
     /// <remarks/>
