@@ -80,7 +80,7 @@ namespace UpdaterUtils
 
                             DeleteOldAppVersions();
 
-                            string[] fileList = (AppDomain.CurrentDomain.BaseDirectory + "application\\" + version.Replace(".", "_") + "\\" + Utils.Config.tordano_stock_pickup_exe_name).Split('/');
+                            string[] fileList = { AppDomain.CurrentDomain.BaseDirectory + "application\\" + version.Replace(".", "_") + "\\" + Utils.Config.tordano_stock_pickup_exe_name };
                             fileNameDownload = Path.Combine(fileList);
 
                             fileNameDownload = AppDomain.CurrentDomain.BaseDirectory + "application\\" + version.Replace(".", "_") + "\\" + Utils.Config.tordano_stock_pickup_exe_name;
@@ -390,7 +390,7 @@ namespace UpdaterUtils
 
                             DeleteFileByPath(fileNameDownload);
 
-                            string[] fileList = (AppDomain.CurrentDomain.BaseDirectory + @"efinStockPickUpLauncher.exe").Split('/');
+                            string[] fileList = { AppDomain.CurrentDomain.BaseDirectory + Utils.Config.launcher_name };
                             fileNameDownload = Path.Combine(fileList);
 
                             System.Threading.Thread.Sleep(1000);

@@ -206,7 +206,7 @@ namespace UpdaterUtils
                 }
                 else if (dl)
                 {
-                    DownloadFile.StartDownloadClient(form, Utils.Config.tordano_stock_pickup_url, args, compat);
+                    DownloadFile.StartDownloadClient(form, Utils.Config.tordano_stock_pickup_version, args, compat);
                 }
                 else
                 {
