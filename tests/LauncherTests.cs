@@ -30,11 +30,8 @@ public class LauncherTests : IDisposable
         new FastZip().CreateZip(Path.Combine(portalFolder, "client.zip"), bin, false, @"SmartPortal\.exe$");
         new FastZip().CreateZip(Path.Combine(portalFolder, "launcher.zip"), bin, false, @"soldaRen\.(exe|pdb)$");
 
-        TcpListener listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        int port = FreePort();
         string host = "127.0.0.1:" + port;
-        listener.Stop();
         File.WriteAllText(Path.Combine(Launcher, "LauncherConfig.json"), "{\"default_url\":\"" + host + "\",\"default_scheme\":\"http\"}");
         File.WriteAllText(Path.Combine(portalFolder, "SmartPortal", "soldaRen", "LauncherConfig.asp"),
             "{\"tordano_stock_pickup_url\":\"http://" + host + "/client.zip\",\"tordano_stock_pickup_zip_name\":\"client.zip\",\"tordano_stock_pickup_name\":\"" + broker +
@@ -43,11 +40,26 @@ public class LauncherTests : IDisposable
             key.SetValue("CurrentUpdaterVersion", registeredVersion);
 
         Process.Start("sh", "-c \"exec python3 -m http.server " + port + " --bind 127.0.0.1 --directory " + portalFolder + " >/dev/null 2>&1\"");
-        Assert.True(Eventually(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }));
+        Assert.True(Eventually(() => Listening(port)));
         Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Launcher, "soldaRen.exe") + "\" \"" + Link + "\"") { UseShellExecute = false });
     }
 
-    static bool Eventually(Func<bool> condition)
+    internal static int FreePort()
+    {
+        TcpListener listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    internal static bool Listening(int port)
+    {
+        try { new TcpClient("127.0.0.1", port).Close(); return true; }
+        catch (SocketException) { return false; }
+    }
+
+    internal static bool Eventually(Func<bool> condition)
     {
         for (int i = 0; i < 600 && !condition(); i++)
             Thread.Sleep(100);

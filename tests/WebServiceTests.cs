@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Web.Services.Protocols;
 using TorneRel.Libraries.WebService;
@@ -21,19 +20,12 @@ public class WebServiceTests : IDisposable
     {
         Directory.CreateDirectory(Path.Combine(data, "Theme"));
         File.WriteAllBytes(Path.Combine(data, "Theme", "blue.css"), theme);
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
+        int port = LauncherTests.FreePort();
         string script = Path.Combine(Path.GetDirectoryName(typeof(WebServiceTests).Assembly.Location), "service.py");
         standIn = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" " + port + " \"" + data + "\"") { UseShellExecute = false, RedirectStandardError = true });
         standIn.ErrorDataReceived += (sender, e) => { };
         standIn.BeginErrorReadLine();
-        for (int i = 0; i < 100; i++)
-        {
-            try { new TcpClient("127.0.0.1", port).Close(); break; }
-            catch (SocketException) { Thread.Sleep(100); }
-        }
+        Assert.True(LauncherTests.Eventually(() => LauncherTests.Listening(port)));
         Service service = new Service();
         service.Url = "http://127.0.0.1:" + port + "/smartws/service.asmx";
         return service;
