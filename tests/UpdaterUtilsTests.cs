@@ -14,7 +14,9 @@ public class UpdaterUtilsTests
             Utils.InitialConfigUrl("soldaren://open?action=start&servername=portal.test&version=1.0.1.0&user_id=u7&scheme=http&launcher_version=1.0.0.0", "127.0.0.1:8080", "https"));
         Assert.Equal("https://127.0.0.1:8080" + Page + "u7&secret=SECRET_PLACEHOLDER&client_version=1.0.1.0&launcher_version=",
             Utils.InitialConfigUrl("soldaren://open?action=start&user_id=u7&version=1.0.1.0", "127.0.0.1:8080", "https"));
-        Assert.Equal("", Utils.InitialConfigUrl("soldaren://open?action=start&servername=portal.test", "", "http"));
+        Assert.Equal("http://portal.test" + Page + "&secret=SECRET_PLACEHOLDER&client_version=1.0.1.0&launcher_version=",
+            Utils.InitialConfigUrl("soldaren://open?servername=portal.test&version=1.0.1.0", "", "http"));
+        Assert.Equal("https://www.portal.example" + Page + "&secret=SECRET_PLACEHOLDER&client_version=&launcher_version=", Utils.InitialConfigUrl("", "", ""));
     }
 
     [Fact]
@@ -51,6 +53,7 @@ public class UpdaterUtilsTests
         Registry.CurrentUser.CreateSubKey(@"Software\Classes\" + broker).Close();
         try
         {
+            Assert.Null(VersionChecker.GetAppVersion("CurrentUpdaterVersion", broker));
             VersionChecker.SetSetting("1.2.3.4", "CurrentUpdaterVersion", broker);
             Assert.Equal("1.2.3.4", VersionChecker.GetAppVersion("CurrentUpdaterVersion", broker));
             Assert.Null(VersionChecker.GetAppVersion("CurrentUpdaterVersion", broker + "Missing"));

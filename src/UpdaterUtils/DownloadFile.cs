@@ -265,7 +265,7 @@ namespace UpdaterUtils
                 if (frm.InvokeRequired)
                 {
                     SetControlTextHandler d = new SetControlTextHandler(SetControlTextProcess);
-                    d(oitem, strRet);
+                    frm.Invoke(d, new object[] { oitem, strRet });
                 }
                 else
                 {
@@ -394,7 +394,7 @@ namespace UpdaterUtils
                             fileNameDownload = Path.Combine(fileList);
 
                             System.Threading.Thread.Sleep(1000);
-                            DeleteDirectoryByPath(AppDomain.CurrentDomain.BaseDirectory + @"Installer");
+                            DeleteDirectoryByPath(AppDomain.CurrentDomain.BaseDirectory + @"Installer", false);
 
                             if (File.Exists(fileNameDownload) == true)
                                 Utils.OpenApp(fileList, args, frm, false, "");

@@ -334,7 +334,7 @@ namespace UpdaterUtils
             {
                 if (!string.IsNullOrWhiteSpace(strUrl) && strUrl.Contains("?"))
                 {
-                    array = strUrl.Split(new char[] { '&' });
+                    array = strUrl.Substring(strUrl.IndexOf('?') + 1).Split(new char[] { '&' });
                     if (array != null && array.Length != 0)
                     {
                         foreach (string text in array)
@@ -383,7 +383,7 @@ namespace UpdaterUtils
                 {
                     str = "https";
                 }
-                if (_defaultUrl != "")
+                if (str2 != "")
                 {
                     result = string.Format("{0}://{1}/SmartPortal/soldaRen/LauncherConfig.asp?user_id={2}&secret=SECRET_PLACEHOLDER&client_version={3}&launcher_version={4}", new object[]
                     {

@@ -31,7 +31,7 @@ namespace UpdaterUtils
             string result;
             if (registryKey != null)
             {
-                result = registryKey.GetValue(key).ToString();
+                result = registryKey.GetValue(key)?.ToString();
             }
             else
             {
