@@ -131,7 +131,7 @@ public class LauncherTests : IDisposable
             try
             {
                 if (int.TryParse(Path.GetFileName(dir), out pid) && File.ReadAllText(dir + "/cmdline").Contains(root))
-                    {
+                {
                     Process process = Process.GetProcessById(pid);
                     process.Kill();
                     process.WaitForExit(5000);
