@@ -84,12 +84,12 @@ namespace UpdaterUtils
         private static string GetSystemInfomations()
         {
             string result = "";
-            bool flag = false;
+            bool bDone = false;
             try
             {
                 if (Utils._SystemInformations == "")
                 {
-                    if (!flag)
+                    if (!bDone)
                     {
                         try
                         {
@@ -102,13 +102,13 @@ namespace UpdaterUtils
                             process.StartInfo.CreateNoWindow = true;
                             process.Start();
                             Utils._SystemInformations = process.StandardOutput.ReadToEnd();
-                            flag = true;
+                            bDone = true;
                         }
                         catch (Exception)
                         {
                         }
                     }
-                    if (!flag)
+                    if (!bDone)
                     {
                         try
                         {
@@ -128,7 +128,7 @@ namespace UpdaterUtils
                                 Utils._SystemInformations = Utils._SystemInformations.Replace("NT 5.1.2600", "XP");
                                 Utils._SystemInformations = Utils._SystemInformations.Replace("NT 5.2.3790", "Server 2003");
                                 Utils._SystemInformations = Utils._SystemInformations.Trim();
-                                flag = true;
+                                bDone = true;
                             }
                         }
                         catch (Exception)
@@ -148,25 +148,25 @@ namespace UpdaterUtils
         {
             try
             {
-                string path2 = Path.Combine(path);
-                if (File.Exists(path2))
+                string strAppPath = Path.Combine(path);
+                if (File.Exists(strAppPath))
                 {
-                    string text = "";
-                    string text2 = Utils.GetSystemInfomations();
-                    if (path2.ToLower().IndexOf("smartportal.exe") >= 0 && compat != "")
+                    string strRegArgs = "";
+                    string strSystemInformations = Utils.GetSystemInfomations();
+                    if (strAppPath.ToLower().IndexOf("smartportal.exe") >= 0 && compat != "")
                     {
                         string safeCompat = Regex.Replace(compat ?? "", "[^A-Za-z0-9_~ ]", "");
-                        text = "add \"HKCU\\Software\\Microsoft\\Windows NT\\CurrentVersion\\AppCompatFlags\\Layers\" /v \"" + path2 + "\" /d \"" + safeCompat + "\" /f";
+                        strRegArgs = "add \"HKCU\\Software\\Microsoft\\Windows NT\\CurrentVersion\\AppCompatFlags\\Layers\" /v \"" + strAppPath + "\" /d \"" + safeCompat + "\" /f";
                     }
-                    else if (text2 != "" && path2.ToLower().IndexOf("smartportal.exe") >= 0 && text2.ToLower().Replace(" ", "").IndexOf("windows11") >= 0)
+                    else if (strSystemInformations != "" && strAppPath.ToLower().IndexOf("smartportal.exe") >= 0 && strSystemInformations.ToLower().Replace(" ", "").IndexOf("windows11") >= 0)
                     {
-                        text2 = text2.Replace("\r", "");
+                        strSystemInformations = strSystemInformations.Replace("\r", "");
                         string[] fieldValue = null;
-                        foreach (string text3 in text2.Split(new char[] { '\n' }))
+                        foreach (string strLine in strSystemInformations.Split(new char[] { '\n' }))
                         {
-                            if (text3.Trim() != "")
+                            if (strLine.Trim() != "")
                             {
-                                fieldValue = text3.Split(new char[] { ':' });
+                                fieldValue = strLine.Split(new char[] { ':' });
                                 if (fieldValue[0].Trim().ToLower() == "buildnumber")
                                 {
                                     fieldValue[1].Trim();
@@ -175,28 +175,28 @@ namespace UpdaterUtils
                         }
                         if (compat != "")
                         {
-                            text = "add \"HKCU\\Software\\Microsoft\\Windows NT\\CurrentVersion\\AppCompatFlags\\Layers\" /v \"" + path2 + "\" /d \"WIN8RTM\" /f";
+                            strRegArgs = "add \"HKCU\\Software\\Microsoft\\Windows NT\\CurrentVersion\\AppCompatFlags\\Layers\" /v \"" + strAppPath + "\" /d \"WIN8RTM\" /f";
                         }
                     }
                     ProcessStartInfo processStartInfo = new ProcessStartInfo();
                     processStartInfo.FileName = "reg.exe";
-                    processStartInfo.Arguments = text;
+                    processStartInfo.Arguments = strRegArgs;
                     processStartInfo.RedirectStandardOutput = false;
                     processStartInfo.UseShellExecute = false;
                     processStartInfo.CreateNoWindow = false;
-                    if (path2.ToLower().IndexOf("soldaren.exe") >= 0)
+                    if (strAppPath.ToLower().IndexOf("soldaren.exe") >= 0)
                     {
                         processStartInfo.Verb = "runas";
                     }
                     using (Process process = new Process())
                     {
-                        if (text != "")
+                        if (strRegArgs != "")
                         {
                             process.StartInfo = processStartInfo;
                             process.Start();
                             process.WaitForExit();
                         }
-                        Process.Start(path2, args);
+                        Process.Start(strAppPath, args);
                     }
                     if (form != null)
                     {
@@ -210,7 +210,7 @@ namespace UpdaterUtils
                 }
                 else
                 {
-                    MessageBox.Show("Can not find application " + path2 + "\n\n" + Utils.Config.tordano_stock_pickup_url, "[tordano Stock PickUp Launcher" + Utils.GetAppVersion() + "] : Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show("Can not find application " + strAppPath + "\n\n" + Utils.Config.tordano_stock_pickup_url, "[tordano Stock PickUp Launcher" + Utils.GetAppVersion() + "] : Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                     if (form != null)
                     {
                         form.Close();
@@ -231,10 +231,10 @@ namespace UpdaterUtils
             {
                 if (Utils._strAppVersion == "")
                 {
-                    string str = AppDomain.CurrentDomain.BaseDirectory + "soldaRen.exe";
-                    if (File.Exists(str))
+                    string strAppPath = AppDomain.CurrentDomain.BaseDirectory + "soldaRen.exe";
+                    if (File.Exists(strAppPath))
                     {
-                        FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(str);
+                        FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(strAppPath);
                         Utils._strAppVersion = " " + versionInfo.ProductVersion;
                     }
                 }
@@ -277,12 +277,12 @@ namespace UpdaterUtils
         {
             try
             {
-                string str = ex.Message.ToString();
+                string strMessage = ex.Message;
                 if (strPath != "")
                 {
-                    str = str + ", " + strPath;
+                    strMessage = strMessage + ", " + strPath;
                 }
-                MessageBox.Show(strMethodName + " : \n\n" + str, "[tordano Stock PickUp Launcher" + Utils.GetAppVersion() + "] : Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(strMethodName + " : \n\n" + strMessage, "[tordano Stock PickUp Launcher" + Utils.GetAppVersion() + "] : Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             }
             catch (Exception)
             {
@@ -293,7 +293,7 @@ namespace UpdaterUtils
         {
             StringBuilder stringBuilder = new StringBuilder();
             string result = "";
-            string[] array = null;
+            string[] versionParts = null;
             try
             {
                 if (version == null)
@@ -301,14 +301,14 @@ namespace UpdaterUtils
                     version = "";
                 }
                 version = version.Trim().Replace("_", ".");
-                array = version.Split(new char[] { '.' });
-                for (int i = 0; i < array.Length - 1; i++)
+                versionParts = version.Split(new char[] { '.' });
+                for (int i = 0; i < versionParts.Length - 1; i++)
                 {
                     if (stringBuilder.Length != 0)
                     {
                         stringBuilder.Append(".");
                     }
-                    stringBuilder.Append(array[i].Trim());
+                    stringBuilder.Append(versionParts[i].Trim());
                 }
                 result = stringBuilder.ToString().Trim();
             }
@@ -322,76 +322,76 @@ namespace UpdaterUtils
         public static string InitialConfigUrl(string strUrl, string _defaultUrl, string _defaultScheme)
         {
             string result = "";
-            string str = "";
-            string str2 = "";
-            string str3 = "";
-            string str4 = "";
-            string[] array = null;
-            string[] array2 = null;
-            string str5 = "";
-            string str6 = "";
+            string strScheme = "";
+            string strServerName = "";
+            string strUserId = "";
+            string strVersion = "";
+            string[] fieldList = null;
+            string[] keyValue = null;
+            string strLauncherVersion = "";
+            string strClientVersion = "";
             try
             {
                 if (!string.IsNullOrWhiteSpace(strUrl) && strUrl.Contains("?"))
                 {
-                    array = strUrl.Substring(strUrl.IndexOf('?') + 1).Split(new char[] { '&' });
-                    if (array != null && array.Length != 0)
+                    fieldList = strUrl.Substring(strUrl.IndexOf('?') + 1).Split(new char[] { '&' });
+                    if (fieldList != null && fieldList.Length != 0)
                     {
-                        foreach (string text in array)
+                        foreach (string field in fieldList)
                         {
-                            if (text.Trim() != "")
+                            if (field.Trim() != "")
                             {
-                                array2 = text.Split(new char[] { '=' });
-                                if (array2.Length >= 2 && array2[0].Trim().ToLower() == "servername")
+                                keyValue = field.Split(new char[] { '=' });
+                                if (keyValue.Length >= 2 && keyValue[0].Trim().ToLower() == "servername")
                                 {
-                                    str2 = array2[1].Trim();
+                                    strServerName = keyValue[1].Trim();
                                 }
-                                else if (array2.Length >= 2 && array2[0].Trim().ToLower() == "version")
+                                else if (keyValue.Length >= 2 && keyValue[0].Trim().ToLower() == "version")
                                 {
-                                    str4 = array2[1].Trim();
+                                    strVersion = keyValue[1].Trim();
                                 }
-                                else if (array2.Length >= 2 && array2[0].Trim().ToLower() == "user_id")
+                                else if (keyValue.Length >= 2 && keyValue[0].Trim().ToLower() == "user_id")
                                 {
-                                    str3 = array2[1].Trim();
+                                    strUserId = keyValue[1].Trim();
                                 }
-                                else if (array2.Length >= 2 && array2[0].Trim().ToLower() == "scheme")
+                                else if (keyValue.Length >= 2 && keyValue[0].Trim().ToLower() == "scheme")
                                 {
-                                    str = array2[1].Trim();
+                                    strScheme = keyValue[1].Trim();
                                 }
-                                else if (array2.Length >= 2 && array2[0].Trim().ToLower() == "launcher_version")
+                                else if (keyValue.Length >= 2 && keyValue[0].Trim().ToLower() == "launcher_version")
                                 {
-                                    str5 = array2[1].Trim();
+                                    strLauncherVersion = keyValue[1].Trim();
                                 }
                             }
                         }
                     }
                 }
-                str6 = str4;
-                if (str2.Trim() == "" && _defaultUrl.Trim() != "")
+                strClientVersion = strVersion;
+                if (strServerName.Trim() == "" && _defaultUrl.Trim() != "")
                 {
-                    str2 = _defaultUrl;
+                    strServerName = _defaultUrl;
                 }
-                if (str.Trim() == "" && _defaultScheme.Trim() != "")
+                if (strScheme.Trim() == "" && _defaultScheme.Trim() != "")
                 {
-                    str = _defaultScheme;
+                    strScheme = _defaultScheme;
                 }
-                if (str2.Trim() == "")
+                if (strServerName.Trim() == "")
                 {
-                    str2 = "www.portal.example";
+                    strServerName = "www.portal.example";
                 }
-                if (str.Trim() == "")
+                if (strScheme.Trim() == "")
                 {
-                    str = "https";
+                    strScheme = "https";
                 }
-                if (str2 != "")
+                if (strServerName != "")
                 {
                     result = string.Format("{0}://{1}/SmartPortal/soldaRen/LauncherConfig.asp?user_id={2}&secret=SECRET_PLACEHOLDER&client_version={3}&launcher_version={4}", new object[]
                     {
-                        str,
-                        str2,
-                        str3,
-                        str6,
-                        str5
+                        strScheme,
+                        strServerName,
+                        strUserId,
+                        strClientVersion,
+                        strLauncherVersion
                     });
                 }
             }
@@ -416,9 +416,9 @@ namespace UpdaterUtils
                     Utils._strErrorConvertConfig = "Can not convert empty result to object config.!";
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Utils._strErrorConvertConfig = ex2.Message;
+                Utils._strErrorConvertConfig = ex.Message;
             }
             return result;
         }
