@@ -325,11 +325,10 @@ namespace UpdaterUtils
             string strScheme = "";
             string strServerName = "";
             string strUserId = "";
-            string strVersion = "";
+            string strClientVersion = "";
             string[] fieldList = null;
             string[] keyValue = null;
             string strLauncherVersion = "";
-            string strClientVersion = "";
             try
             {
                 if (!string.IsNullOrWhiteSpace(strUrl) && strUrl.Contains("?"))
@@ -348,7 +347,7 @@ namespace UpdaterUtils
                                 }
                                 else if (keyValue.Length >= 2 && keyValue[0].Trim().ToLower() == "version")
                                 {
-                                    strVersion = keyValue[1].Trim();
+                                    strClientVersion = keyValue[1].Trim();
                                 }
                                 else if (keyValue.Length >= 2 && keyValue[0].Trim().ToLower() == "user_id")
                                 {
@@ -366,7 +365,6 @@ namespace UpdaterUtils
                         }
                     }
                 }
-                strClientVersion = strVersion;
                 if (strServerName.Trim() == "" && _defaultUrl.Trim() != "")
                 {
                     strServerName = _defaultUrl;
@@ -385,7 +383,7 @@ namespace UpdaterUtils
                 }
                 if (strServerName != "")
                 {
-                    result = string.Format("{0}://{1}/SmartPortal/soldaRen/LauncherConfig.asp?user_id={2}&secret=SECRET_PLACEHOLDER&client_version={3}&launcher_version={4}", new object[]
+                    result = string.Format(Utils.Prod, new object[]
                     {
                         strScheme,
                         strServerName,
