@@ -9,10 +9,10 @@ namespace UpdaterUtils
     {
         public static bool CanUpdate(string clientVer, string latestVer, out string message)
         {
-            Version version = new Version(clientVer);
-            Version version2 = new Version(latestVer);
+            Version clientVersion = new Version(clientVer);
+            Version latestVersion = new Version(latestVer);
             bool result;
-            if (version != version2)
+            if (clientVersion != latestVersion)
             {
                 message = string.Format("New version of tordano Stock PickUp Launcher {0} is available now. Please update your application.", Utils.GetDisplayVersion(latestVer));
                 result = true;
