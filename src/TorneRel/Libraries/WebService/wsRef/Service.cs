@@ -120,8 +120,7 @@ namespace TorneRel.Libraries.WebService.wsRef {
                 }
                 catch (Exception ex) {
                     ProjectData.SetProjectError(ex);
-                    Exception e = ex;
-                    strSecurityProtocalDescription = "Case : Exception : " + e.Message;
+                    strSecurityProtocalDescription = "Case : Exception : " + ex.Message;
                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls13;
                     ProjectData.ClearProjectError();
                 }
